@@ -58,13 +58,13 @@ namespace Fuzzy_control_system
         }
 
         /// <summary>
-        /// Each group needs at least one value, because an empty group makes group[0] throw. With
-        /// one value, that value is returned unchanged. With more, values are folded left to right.
+        /// An empty group, a term that no rule concludes, gives 0. With one value, that value is
+        /// returned unchanged. With more, values are folded left to right.
         /// </summary>
         private double AccumulateGroup(List<double> group, string method)
         {
             // Аккумуляция значений в пределах одной группы с использованием выбранного метода
-            double result = group[0];
+            double result = group.Count == 0 ? 0 : group[0];
 
             for (int i = 1; i < group.Count; i++)
             {

@@ -6,18 +6,13 @@ namespace Fuzzy_control_system
 {
     internal class Defuzzification
     {
-        private double xMin; double xMax;
         List<double> values;
         List<double> membershipValues;
         /// <summary>
-        /// values must line up index by index with membershipValues, and xMin and xMax are taken
-        /// from its first and last elements. An empty values list throws here.
+        /// values must line up index by index with membershipValues.
         /// </summary>
         public double Defuzzify(List<double> values, List<double> membershipValues, string method)
         {
-            xMin = values[0];
-            xMax = values[values.Count - 1];
-
             this.values = values;
             this.membershipValues = membershipValues;
 
@@ -69,14 +64,17 @@ namespace Fuzzy_control_system
             return values.Last();
         }
 
+        // The left (right) modal value is the smallest (largest) x at which the degree is greatest.
         public double LeftModalValue()
         {
-            return xMin;
+            double maxDegree = membershipValues.Max();
+            return values.Where((x, i) => membershipValues[i] == maxDegree).Min();
         }
 
         public double RightModalValue()
         {
-            return xMax;
+            double maxDegree = membershipValues.Max();
+            return values.Where((x, i) => membershipValues[i] == maxDegree).Max();
         }
     }
 }

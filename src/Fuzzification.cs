@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Fuzzy_control_system {
@@ -21,13 +22,13 @@ namespace Fuzzy_control_system {
     }
 
     /// <summary>
-    /// The checks run in order, so any value above mid2 takes the falling slope before the plateau
-    /// test.
+    /// The checks run in order, so any value between mid2 and max takes the falling slope before the
+    /// plateau test.
     /// </summary>
     private double Medium(double currentRate, double min, double mid1, double mid2, double max)
     {
       // If we are in the area of  input values belonging Medium
-      if (currentRate <= min)
+      if (currentRate <= min || currentRate >= max)
           return 0;
         else if (currentRate > min && currentRate < mid1)
       {
@@ -48,7 +49,7 @@ namespace Fuzzy_control_system {
       if (currentRate <= min)
         return 0;
       else
-        return ((currentRate - min) / (max - min));
+        return Math.Min(1, (currentRate - min) / (max - min));
     }
 
     /// <summary>

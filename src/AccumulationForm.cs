@@ -207,18 +207,21 @@ namespace Fuzzy_control_system {
       }
       else if (values[0] != 0 && values[1] == 0 && values[2] != 0)
       {
-        double x2 = FindXForY(values[0], levelParams[6], 0, levelParams[7], 1);
+        // With no medium degree the outline drops to zero between the low and high terms.
+        double x2 = FindXForY(values[0], levelParams[1], 0, levelParams[0], 1);
         double x3 = FindXForY(values[2], levelParams[6], 0, levelParams[7], 1);
         series.Points.AddXY(0, values[0]);
         series.Points.AddXY(x2, values[0]);
+        series.Points.AddXY(levelParams[1], 0);
+        series.Points.AddXY(levelParams[6], 0);
         series.Points.AddXY(x3, values[2]);
         series.Points.AddXY(0.5, values[2]);
         chart1.Series.Add(series);
 
         if (method != null)
         {
-          valuesX = new List<double> {0, x2, x3, 0.5};
-          membershipDegrees = new List<double> {values[0], values[0], values[2], values[2]};
+          valuesX = new List<double> {0, x2, levelParams[1], levelParams[6], x3, 0.5};
+          membershipDegrees = new List<double> {values[0], values[0], 0, 0, values[2], values[2]};
           double defuzzRes = defuzzification.Defuzzify(valuesX, membershipDegrees, method);
           defuzzSeries.Points.AddXY(defuzzRes, 0);
           defuzzSeries.Points.AddXY(defuzzRes, 1);

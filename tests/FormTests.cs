@@ -41,11 +41,15 @@ namespace Fuzzy_control_system.Tests {
       }
     }
 
-    [Fact]
-    public void MainListsEveryStageAndOpensTheAccumulatedOutline()
+    // Slow 0, medium max(0.167, 0.2) and fast max(0.167, 0.3), clipped onto the flow's terms; with
+    // no medium degree the outline drops to zero between slow and fast.
+    [Theory]
+    [InlineData("ССБМСБММС", new[] { 0.2, 0, 0.21, 0.2, 0.36, 0.2, 0.365, 0.3, 0.5, 0.3 })]
+    [InlineData("ММБМББМММ", new[] { 0, 1.0 / 6, 0.25 - 0.05 / 6, 1.0 / 6, 0.25, 0, 0.35, 0, 0.365, 0.3, 0.5, 0.3 })]
+    public void MainListsEveryStageAndOpensTheAccumulatedOutline(string rules, double[] expected)
     {
       CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-      "ССБМСБММС".CopyTo(0, Program.dataRules, 0, 9);
+      rules.CopyTo(0, Program.dataRules, 0, 9);
       using (Main main = new Main())
       {
         main.Show();
@@ -60,20 +64,18 @@ namespace Fuzzy_control_system.Tests {
         Assert.Equal(11, items.Count);
         Assert.Equal("Уровень: малый 0.333, средний 0.667, большой 0", items[0]);
         Assert.Equal("Расход: малый 0.6, средний 0.4, большой 0", items[1]);
-        Assert.Equal("Правило 2: уровень малый, расход средний → С; агрегация 0.333, активизация 0.167", items[3]);
+        Assert.Equal($"Правило 2: уровень малый, расход средний → {rules[1]}; агрегация 0.333, активизация 0.167", items[3]);
         Assert.Equal("Правило 6: уровень средний, расход малый → Б; агрегация 0.6, активизация 0.3", items[7]);
 
         Find<Button>(main, "buttonAccumulation").PerformClick();
         using (Form result = Application.OpenForms.OfType<AccumulationForm>().Single())
         {
-          // Slow 0, medium max(0.167, 0.2) and fast max(0.167, 0.3), clipped onto the flow's terms.
           Series outline = Find<Chart>(result, "chart1").Series.Last();
-          double[,] expected = { { 0.2, 0 }, { 0.21, 0.2 }, { 0.36, 0.2 }, { 0.365, 0.3 }, { 0.5, 0.3 } };
-          Assert.Equal(5, outline.Points.Count);
-          for (int i = 0; i < 5; i++)
+          Assert.Equal(expected.Length / 2, outline.Points.Count);
+          for (int i = 0; i < outline.Points.Count; i++)
           {
-            Assert.Equal(expected[i, 0], outline.Points[i].XValue, 9);
-            Assert.Equal(expected[i, 1], outline.Points[i].YValues[0], 9);
+            Assert.Equal(expected[2 * i], outline.Points[i].XValue, 9);
+            Assert.Equal(expected[2 * i + 1], outline.Points[i].YValues[0], 9);
           }
         }
       }

@@ -33,15 +33,15 @@ namespace Fuzzy_control_system
             for (int i = 0; i < fuzzySets.Count; i++)
             {
                 //добавляем за коэффициентом перед нечеткими множествами
-                if (Program.dataRules[i] == 1041)
+                if (Program.dataRules[i] == 'Б')
                 {
                     dataFastIndex.Add(fuzzySets[i]);
                 }
-                if (Program.dataRules[i] == 1057)
+                if (Program.dataRules[i] == 'С')
                 {
                     dataMidleIndex.Add(fuzzySets[i]);
                 }
-                if (Program.dataRules[i] == 1052)
+                if (Program.dataRules[i] == 'М')
                 {
                     dataSlowIndex.Add(fuzzySets[i]);
                 }

@@ -24,9 +24,9 @@ namespace Fuzzy_control_system
 
             //Добавляем в новый листы аккумулированные значения
 
-            List<double> dataSlowIndex = new List<double>();
-            List<double> dataMidleIndex = new List<double>(); 
-            List<double> dataFastIndex = new List<double>();
+            List<double> slowGroup = new List<double>();
+            List<double> mediumGroup = new List<double>(); 
+            List<double> fastGroup = new List<double>();
 
             // Program.dataRules[i] assigns rule i to a group by its code. A rule whose code
             // matches none of the three is left out of every group.
@@ -35,25 +35,21 @@ namespace Fuzzy_control_system
                 //добавляем за коэффициентом перед нечеткими множествами
                 if (Program.dataRules[i] == 'Б')
                 {
-                    dataFastIndex.Add(fuzzySets[i]);
+                    fastGroup.Add(fuzzySets[i]);
                 }
                 if (Program.dataRules[i] == 'С')
                 {
-                    dataMidleIndex.Add(fuzzySets[i]);
+                    mediumGroup.Add(fuzzySets[i]);
                 }
                 if (Program.dataRules[i] == 'М')
                 {
-                    dataSlowIndex.Add(fuzzySets[i]);
+                    slowGroup.Add(fuzzySets[i]);
                 }
             }
             // Расчет аккумуляции для каждой группы (малый, средний, большой)
-            double ResultsdataSlowIndex = AccumulateGroup(dataSlowIndex, method);
-            double ResultsdataMidleIndex = AccumulateGroup(dataMidleIndex, method);
-            double ResultsdataFastIndex = AccumulateGroup(dataFastIndex, method);
-
             return new List<double>
             {
-                ResultsdataSlowIndex, ResultsdataMidleIndex, ResultsdataFastIndex
+                AccumulateGroup(slowGroup, method), AccumulateGroup(mediumGroup, method), AccumulateGroup(fastGroup, method)
             };
         }
 

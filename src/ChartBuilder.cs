@@ -39,7 +39,7 @@ namespace Fuzzy_control_system {
 
       // Добавление vstupní hodnoty uživatele, pokré že se použiwe и остальная функция
       if (Params.Length == 9) {
-        AddcurrentRateValue(chart, Params[8], "Текущее значение");
+        AddCurrentRateValue(chart, Params[8], "Текущее значение");
       }
     }
 
@@ -124,9 +124,9 @@ namespace Fuzzy_control_system {
     }
 
     // Функция добавляет vstupní hodnoty uživatele jako вертикальную линию на график
-    public void AddcurrentRateValue(Chart chart, double currentRate_value, string v)
+    public void AddCurrentRateValue(Chart chart, double currentRate, string seriesName)
     {
-      Series series = new Series(v)
+      Series series = new Series(seriesName)
       {
         ChartType = SeriesChartType.Line,
         Color = System.Drawing.Color.Blue,
@@ -134,8 +134,8 @@ namespace Fuzzy_control_system {
       };
 
       // The two points share an x value, which makes a vertical line from 0 to 1.
-      series.Points.AddXY(currentRate_value, 0); // Добавление начальной точки
-      series.Points.AddXY(currentRate_value, 1); // Добавление конечной точки
+      series.Points.AddXY(currentRate, 0); // Добавление начальной точки
+      series.Points.AddXY(currentRate, 1); // Добавление конечной точки
       chart.Series.Add(series);
     }
   }

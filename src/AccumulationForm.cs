@@ -47,12 +47,12 @@ namespace Fuzzy_control_system {
 
             chartBuilder = new ChartBuilder();
       // The x range 0 to 0.5 must agree with the fixed 0 and 0.5 endpoints that
-      // AddCurrentRateValue puts on the outline.
+      // AddAccumulatedOutline puts on the outline.
       chartBuilder.GenerateChart(chart1, 0, 0.5, levelsParams, "приток");
       // The legend is cleared after GenerateChart so that the outline and defuzzification series
       // added below also have no legend.
       chart1.Legends.Clear();
-      AddCurrentRateValue(listResult, levelsParams, method);
+      AddAccumulatedOutline(listResult, levelsParams, method);
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ namespace Fuzzy_control_system {
     /// defuzzifier receives the same points as x values with matching degrees. Only the patterns
     /// listed here draw anything.
     /// </summary>
-    private void AddCurrentRateValue(List<double> values, double[] levelParams, string method = null)
+    private void AddAccumulatedOutline(List<double> values, double[] levelParams, string method = null)
     {
       Series series = new Series
       {

@@ -10,19 +10,19 @@ namespace Fuzzy_control_system {
   {
     public void GenerateChart(Chart chart, double xAxismin, double xAxismax, double[] Params, string type) {
       // Existing series are removed, so any series the caller wants must be added after this call.
-      chart.Series.Clear(); // Odstranění všech existujících grafů
-      // Tento kód má za úkol nastavit minimální a maximální hodnoty na osách Y a X pro graf pomocí knihovny System.Windows.Forms.DataVisualization.Charting. 
+      chart.Series.Clear(); // Удаление всех существующих графиков
+      // Установка минимальных и максимальных значений на осях Y и X графика
 
-      chart.ChartAreas[0].AxisY.Minimum = 0; // Nastavení minimální hodnoty na ose Y
-      chart.ChartAreas[0].AxisY.Maximum = 1; // Nastavení maximální hodnoty na ose Y
+      chart.ChartAreas[0].AxisY.Minimum = 0; // Установка минимального значения по оси Y
+      chart.ChartAreas[0].AxisY.Maximum = 1; // Установка максимального значения по оси Y
       // The Y axis always spans 0 to 1, which is the range of membership degrees.
-      chart.ChartAreas[0].AxisY.Interval = Math.Round((double) 1/6); // Nastavení интервалa между метками по оси Y      
+      chart.ChartAreas[0].AxisY.Interval = Math.Round((double) 1/6); // Установка интервала между метками по оси Y
 
-      // Nastavení minimální hodnoty na ose X, maximální hodnota и интервал между метками
+      // Установка минимального и максимального значений по оси X и интервала между метками
       if (type == "уровень") {
         chart.ChartAreas[0].AxisX.Minimum = 0;
         chart.ChartAreas[0].AxisX.Maximum = 9;
-        chart.ChartAreas[0].AxisX.Interval = 1.5; // Nastavení интервалом между метками по оси X
+        chart.ChartAreas[0].AxisX.Interval = 1.5; // Установка интервала между метками по оси X
       }
       else {
         chart.ChartAreas[0].AxisX.Minimum = 0;
@@ -37,7 +37,7 @@ namespace Fuzzy_control_system {
       AddSeriesToChart(chart, "Трапециевидная", Params[2], Params[3], Params[4], Params[5], TrapezoidalFunction);
       AddSeriesToChart(chart, "S-линейная", xAxismin, xAxismax, Params[6], Params[7], SLinearFunction);
 
-      // Добавление vstupní hodnoty uživatele, pokré že se použiwe и остальная функция
+      // Добавление введённого пользователем значения, если оно передано
       if (Params.Length == 9) {
         AddCurrentRateValue(chart, Params[8], "Текущее значение");
       }
@@ -81,8 +81,8 @@ namespace Fuzzy_control_system {
       chart.Series.Add(series);
     }
 
-    // Funkce применяется для генерации точек в Z - lineární функции
-    // Принимает значения для гренясх нижней границы графика xMin и верхней xMax, и значения start и end для того, чтобы определить, где должна применяться функция
+    // Функция применяется для генерации точек Z-линейной функции
+    // Принимает значения нижней границы графика xMin и верхней xMax, и значения start и end для того, чтобы определить, где должна применяться функция
     // То есть ниже start принимает 1, а выше end  принимает 0
     private List<double[]> ZLinearFunction(double xMin, double xMax, double min, double max) {
       // The shape is 1 from xMin to min, falls to 0 at max, and stays 0 out to xMax.
@@ -110,8 +110,8 @@ namespace Fuzzy_control_system {
       return points;      
     }
 
-    // Функция применяется для генерации точек в S - образной lineární функции
-    // Принимает значения для гренясх нижней границы графика xMin и верхней xMax, и значения start и end для того, чтобы определить, где должна применяться функция
+    // Функция применяется для генерации точек S-линейной функции
+    // Принимает значения нижней границы графика xMin и верхней xMax, и значения start и end для того, чтобы определить, где должна применяться функция
     // То есть ниже start принимает 0, а выше end принимает 1
     private List<double[]> SLinearFunction(double xMin, double xMax, double min, double max) {
       List<double[]> points = new List<double[]>();            
@@ -123,7 +123,7 @@ namespace Fuzzy_control_system {
       return points;      
     }
 
-    // Функция добавляет vstupní hodnoty uživatele jako вертикальную линию на график
+    // Функция добавляет введённое пользователем значение как вертикальную линию на график
     public void AddCurrentRateValue(Chart chart, double currentRate, string seriesName)
     {
       Series series = new Series(seriesName)

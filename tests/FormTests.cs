@@ -41,8 +41,8 @@ namespace Fuzzy_control_system.Tests {
       }
     }
 
-    // Slow 0, medium max(0.167, 0.2) and fast max(0.167, 0.3), clipped onto the flow's terms; with
-    // no medium degree the outline drops to zero between slow and fast.
+    // The first rules give slow 0, medium max(0.167, 0.2) and fast max(0.167, 0.3), clipped onto the
+    // flow's terms; the second give no medium degree, so the outline drops to zero between slow and fast.
     [Theory]
     [InlineData("ССБМСБММС", new[] { 0.2, 0, 0.21, 0.2, 0.36, 0.2, 0.365, 0.3, 0.5, 0.3 })]
     [InlineData("ММБМББМММ", new[] { 0, 1.0 / 6, 0.25 - 0.05 / 6, 1.0 / 6, 0.25, 0, 0.35, 0, 0.365, 0.3, 0.5, 0.3 })]
